@@ -24,6 +24,7 @@ public class Stars_handler : MonoBehaviour {
 	public int stars_for_this_lap;
 	public GameObject obj_completed;
 	public Text obj_completed_text;
+	protected string objective_text = "Star Objective";
 	// Use this for initialization
 	void Start () {
 		// The first star appears at once in Start; the rest follow on the timer.
@@ -58,7 +59,7 @@ public class Stars_handler : MonoBehaviour {
 		Invoke ("deactive_particle", 3);
 		// Equality makes the objective banner show only once, on the star that meets the goal.
 		if (Star_got == stars_for_this_lap) {
-			obj_completed_text.text = "Star Objective";
+			obj_completed_text.text = objective_text;
 			obj_completed.SetActive(true);
 			Invoke ("deactive_obj_completed", 2.5f);
 		}

@@ -161,11 +161,19 @@ public class colission : MonoBehaviour
 						// After the stumble clip ends, the rider returns to the running animation.
 						Invoke("stable_again", (anim_obj.GetComponent<Animation>()["dangle"].length));
 						
-						//traffic
-						
+						//traffic, a harley (13-character name) as in the fatal branch
+						if(obj.transform.name.Length==13)
+						{
+							obj.gameObject.GetComponent<Show_turning_harlay>().enabled = false;
+							obj.transform.localEulerAngles = Vector3.zero;
+							obj.transform.FindChild("Fatguy").gameObject.GetComponent<Animation>().Play("death");
+						}
+						else
+						{
 						obj.gameObject.GetComponent<Show_turning_heavy>().enabled = false;
 						obj.transform.localEulerAngles = Vector3.zero;
 						obj.transform.FindChild("heavy").gameObject.GetComponent<Animation>().Play("death");
+						}
 						obj.transform.parent.GetComponent<Select_bike>().invoked_func();
 					}
 					else if(health<=0)

@@ -95,9 +95,8 @@ public class handle_canvas_while_playing : MonoBehaviour
     }
 	public void Pause_resume()
 	{
-		// Any timeScale other than exactly 1 takes the resume branch, so a slowed game would be
-		// resumed instead of paused.
-		if(Time.timeScale==1)
+		// Any running timeScale, also boost (2) or slow motion (0.5), pauses; only 0 resumes.
+		if(Time.timeScale!=0)
 		{
             if (PlayerPrefs.GetInt("adfree", 0) == 0) {
 				GoogleMobileAdsDemoScript.ShowBanner ();
@@ -268,7 +267,7 @@ public class handle_canvas_while_playing : MonoBehaviour
 	public void move_to_menu()
 	{
         // Marks that the intro should play again next time gameplay is entered.
-        handle_intro_and_play.ist_time = true;
+        menu_initializer.ist_time = true;
 		global_variable_during_play_mode.reset ();
 		Time.timeScale = 1;
 		Application.LoadLevel("menu");
@@ -276,7 +275,7 @@ public class handle_canvas_while_playing : MonoBehaviour
 	}
 	public void load_next_level()
 	{
-        handle_intro_and_play.ist_time = true;
+        menu_initializer.ist_time = true;
         global_variable_during_play_mode.reset();
 		Time.timeScale=1;
         // Same last-digit rule as level_complete; unlocks again, then loads the next level scene

@@ -281,9 +281,8 @@ public class model_selection : MonoBehaviour
 	{
 		if( bike_num+1 == 2 ){
 			
-			// Score must be strictly above the price, so exactly 8500 opens the store dialog
-			// instead. On success 12000 becomes 3500.
-			if(PlayerPrefs.GetInt("Score",0) > 8500){
+			// A score of at least the price buys the bike. On success 12000 becomes 3500.
+			if(PlayerPrefs.GetInt("Score",0) >= 8500){
 				PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-8500);
 				PlayerPrefs.SetInt("Player_" + (bike_num+1) + "Unlocked", 1);
 				buy_or_play();
@@ -301,7 +300,7 @@ public class model_selection : MonoBehaviour
 		}
 		else if( bike_num+1 == 3 ){
 			
-			if(PlayerPrefs.GetInt("Score",0) > 19500){
+			if(PlayerPrefs.GetInt("Score",0) >= 19500){
 				PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-19500);
 				PlayerPrefs.SetInt("Player_" + (bike_num+1) + "Unlocked", 1);
 				buy_or_play();
@@ -318,7 +317,7 @@ public class model_selection : MonoBehaviour
 		}
 		else if( bike_num+1 == 4 ){
 			
-			if(PlayerPrefs.GetInt("Score",0) > 32500){
+			if(PlayerPrefs.GetInt("Score",0) >= 32500){
 				PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-32500);
 				PlayerPrefs.SetInt("Player_" + (bike_num+1) + "Unlocked", 1);
 				buy_or_play();
@@ -334,7 +333,7 @@ public class model_selection : MonoBehaviour
 			
 		}
 		else{
-			if(PlayerPrefs.GetInt("Score",0) > 50000){
+			if(PlayerPrefs.GetInt("Score",0) >= 50000){
 				PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-50000);
 				PlayerPrefs.SetInt("Player_" + (bike_num+1) + "Unlocked", 1);
 				buy_or_play();

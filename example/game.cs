@@ -19,7 +19,7 @@ public static class game
 		Host.add_scene ("level_1", () => level_scene.build (1));
 		Host.add_scene ("level_2", () => level_scene.build (2));
 		Host.load ("menu");
-		Host.wait (2 / 60f);
+		Host.wait (0.1f);
 	}
 
 	/// <summary>One command: click NAME, key escape, swipe DIRECTION, wait SECONDS, show or prefs.</summary>
@@ -34,12 +34,12 @@ public static class game
 				Console.WriteLine ("no button '" + arg + "' on the screen");
 			else
 				button.onClick ();
-			Host.wait (2 / 60f);
+			Host.wait (0.1f);
 			break;
 		case "key":
 			if (arg == "escape") {
 				Host.key_down (KeyCode.Escape);
-				Host.wait (2 / 60f);
+				Host.wait (0.1f);
 			} else
 				Console.WriteLine ("keys: escape");
 			break;

@@ -53,9 +53,9 @@ public class level_end_tests : play
 		Assert.False (player.GetComponent<colission> ().death);
 		Assert.Equal (6, health_shown);
 		Assert.Equal (new [] { "pause", "left", "right" }, buttons ());
-		run ("wait 2");
-		ahead ("Static_hurdle");
-		run ("wait 3", "click revive");
+		ahead ("Static_hurdle", 1);
+		until (() => buttons ().Length == 1);
+		run ("click revive");
 		Assert.Equal (new [] { "yes", "no" }, buttons ());
 		run ("click no");
 		Assert.Equal ("Game Over", text ("game_over"));

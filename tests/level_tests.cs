@@ -147,13 +147,13 @@ public class level_tests : play
 		ride ();
 		GameObject harley;
 		do {
-			GameObject vehicle = level_scene.traffic (mover.gameObject, (mover.currentPoint + 1) % 90, player.transform.localPosition.x);
+			GameObject vehicle = level_scene.traffic (mover.gameObject, (mover.currentPoint + 6) % 90, player.transform.localPosition.x);
 			run ("wait 0.02");
 			harley = vehicle.transform.FindChild ("bikes/harley_parent").gameObject;
 			if (!harley.activeSelf)
 				Object.Destroy (vehicle);
 		} while (!harley.activeSelf);
-		run ("wait 1.5");
+		until (() => player.GetComponent<colission> ().health < 6, 10);
 		Assert.Equal (5, player.GetComponent<colission> ().health);
 		Assert.False (harley.GetComponent<Show_turning_harlay> ().enabled);
 		Assert.True (harley.transform.FindChild ("Fatguy").GetComponent<Animation> ().IsPlaying ("death"));

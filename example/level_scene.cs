@@ -160,14 +160,14 @@ public static class level_scene
 		stars.star_prefeb = Host.prefab (pickup ("star", "Star"));
 		stars.Star_got_text = star_count;
 		stars.total_stars = 10;
-		stars.stars_for_this_lap = 6;
+		stars.stars_for_this_lap = 5;
 		stars.generate_time_min_range = 3;
 		stars.generate_time_max_range = 6;
 		var check_points = obj ("create_check_point").AddComponent<create_check_point> ();
 		check_points.star_prefeb = Host.prefab (pickup ("check_point", "Check_point"));
 		check_points.Star_got_text = check_point_count;
 		check_points.total_stars = 5;
-		check_points.stars_for_this_lap = 4;
+		check_points.stars_for_this_lap = 2;
 		check_points.generate_time_min_range = 8;
 		check_points.generate_time_max_range = 12;
 		foreach (var spawner in new Stars_handler[] { stars, check_points }) {

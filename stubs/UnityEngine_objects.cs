@@ -419,7 +419,6 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object> ();
 			GameObject root = copy_tree (original, null, map);
 			root.name = original.name + "(Clone)";
-			root.asset = false;
 			foreach (Component c in map.Values.OfType<Component> ().ToList ())
 				for (Type t = c.GetType (); t != null; t = t.BaseType)
 					foreach (var f in t.GetFields (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly)) {

@@ -288,7 +288,7 @@ namespace UnityEngine
 		/// <summary>Unloads the scene, runs the named scene's builder, then wakes its active components.</summary>
 		public static void load (string name)
 		{
-			foreach (GameObject o in objects)
+			foreach (Object o in objects.Concat<Object> (components))
 				o.destroyed = true;
 			objects.Clear ();
 			components.Clear ();

@@ -95,8 +95,8 @@ public class level_end_tests : play
 	{
 		find ("Stars").GetComponent<Stars_handler> ().stars_for_this_lap = stars;
 		find ("create_check_point").GetComponent<create_check_point> ().stars_for_this_lap = check_points;
-		mover.currentPoint = 88;
-		mover.transform.position = mover.path.transform.GetChild (88).position;
+		mover.currentPoint = waypoints - 2;
+		mover.transform.position = mover.path.transform.GetChild (waypoints - 2).position;
 		run ("wait 8");
 	}
 

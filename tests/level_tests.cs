@@ -129,7 +129,7 @@ public class level_tests : play
 	{
 		ride ();
 		int crossed = set_forward_if_crossed_by_player.vehicle_crossed;
-		GameObject vehicle = level_scene.traffic (mover.gameObject, (mover.currentPoint + 1) % 90, player.transform.localPosition.x);
+		GameObject vehicle = level_scene.traffic (mover.gameObject, point_ahead (1), player.transform.localPosition.x);
 		until (() => player.GetComponent<colission> ().health < 6);
 		Assert.Equal (5, player.GetComponent<colission> ().health);
 		Assert.Equal (5, health_shown);
@@ -138,7 +138,7 @@ public class level_tests : play
 		run ("wait 3");
 		Assert.True (set_forward_if_crossed_by_player.vehicle_crossed > crossed);
 		Assert.Equal (100 * set_forward_if_crossed_by_player.vehicle_crossed, PlayerPrefs.GetInt ("Score"));
-		Assert.InRange ((vehicle.GetComponent<hoMove> ().currentPoint - mover.currentPoint + 90) % 90, 15, 41);
+		Assert.InRange ((vehicle.GetComponent<hoMove> ().currentPoint - mover.currentPoint + waypoints) % waypoints, 15, 41);
 	}
 
 	[Fact]
@@ -147,7 +147,7 @@ public class level_tests : play
 		ride ();
 		GameObject harley;
 		do {
-			GameObject vehicle = level_scene.traffic (mover.gameObject, (mover.currentPoint + 6) % 90, player.transform.localPosition.x);
+			GameObject vehicle = level_scene.traffic (mover.gameObject, point_ahead (6), player.transform.localPosition.x);
 			run ("wait 0.02");
 			harley = vehicle.transform.FindChild ("bikes/harley_parent").gameObject;
 			if (!harley.activeSelf)

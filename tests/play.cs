@@ -66,9 +66,17 @@ public class play
 		run ("wait 8");
 	}
 
+	protected static int waypoints { get { return mover.path.transform.childCount; } }
+
+	/// <summary>The waypoint the given number of waypoints ahead of the player.</summary>
+	protected static int point_ahead (int points)
+	{
+		return (mover.currentPoint + points) % waypoints;
+	}
+
 	/// <summary>A pickup or hurdle with the given tag, the given waypoints ahead in the player's lane.</summary>
 	protected static GameObject ahead (string tag, int points = 3)
 	{
-		return level_scene.place (level_scene.pickup (tag, tag), (mover.currentPoint + points) % 90, player.transform.localPosition.x);
+		return level_scene.place (level_scene.pickup (tag, tag), point_ahead (points), player.transform.localPosition.x);
 	}
 }

@@ -157,14 +157,14 @@ public static class level_scene
 
 		// The spawners and what they spawn.
 		var stars = obj ("Stars").AddComponent<Stars_handler> ();
-		stars.star_prefeb = Host.prefab (pickup ("star", "Star"));
+		stars.star_prefeb = Host.prefab (spinning (pickup ("star", "Star")));
 		stars.Star_got_text = star_count;
 		stars.total_stars = 10;
 		stars.stars_for_this_lap = 5;
 		stars.generate_time_min_range = 3;
 		stars.generate_time_max_range = 6;
 		var check_points = obj ("create_check_point").AddComponent<create_check_point> ();
-		check_points.star_prefeb = Host.prefab (pickup ("check_point", "Check_point"));
+		check_points.star_prefeb = Host.prefab (spinning (pickup ("check_point", "Check_point")));
 		check_points.Star_got_text = check_point_count;
 		check_points.total_stars = 5;
 		check_points.stars_for_this_lap = 2;
@@ -178,13 +178,13 @@ public static class level_scene
 			spawner.obj_completed_text = banner;
 		}
 		var shields = obj ("shield_spawner").AddComponent<Shield> ();
-		shields.shield_prefeb = Host.prefab (pickup ("shield", "Shield"));
+		shields.shield_prefeb = Host.prefab (spinning (pickup ("shield", "Shield")));
 		shields.waypoint_parent = path;
 		shields.player = player;
 		shields.min_time = 10;
 		shields.max_time = 20;
 		var revives = obj ("revive_spawner").AddComponent<revive_chance> ();
-		revives.prefeb = Host.prefab (pickup ("revive", "Revive"));
+		revives.prefeb = Host.prefab (spinning (pickup ("revive", "Revive")));
 		revives.waypoint_parent = path;
 		revives.player = player;
 		var track_over = obj ("track_over_spawner").AddComponent<activate_trackover_obj> ();
@@ -236,6 +236,15 @@ public static class level_scene
 	{
 		var root = obj (name);
 		box (obj (name + "_collider", root, true, tag), 6, 6, 6);
+		return root;
+	}
+
+	/// <summary>A spawned pickup turns about y, its root carrying rotate as the editor holds it.</summary>
+	static GameObject spinning (GameObject root)
+	{
+		var turn = root.AddComponent<rotate> ();
+		turn.rotate_this = root;
+		turn.y = 90;
 		return root;
 	}
 

@@ -93,6 +93,20 @@ public class level_tests : play
 	}
 
 	[Fact]
+	public void spawned_pickups_spin_while_the_game_runs_and_stand_still_while_paused ()
+	{
+		ride ();
+		Transform star = find ("star(Clone)").transform;
+		float y = star.eulerAngles.y;
+		run ("wait 0.5");
+		Assert.NotEqual (y, star.eulerAngles.y);
+		run ("click pause");
+		y = star.eulerAngles.y;
+		run ("wait 0.5");
+		Assert.Equal (y, star.eulerAngles.y);
+	}
+
+	[Fact]
 	public void fuel_tops_up_only_below_a_full_tank ()
 	{
 		ride ();

@@ -30,14 +30,9 @@ public class set_forward_if_crossed_by_player : MonoBehaviour {
 			num %= count;
 			hm.currentPoint = num;
 			transform.position = waypoint_parent.transform.GetChild (num).position;
-			num = Random.Range (0, 3);
+			// A random lane: -14.5, 0 or 14.5 across the track.
 			Transform lane = transform.GetChild (0);
-			if (num == 0) 
-				lane.localPosition = new Vector3 (-14.5f, lane.localPosition.y, lane.localPosition.z);
-			else if (num == 1)
-				lane.localPosition = new Vector3 (0, lane.localPosition.y, lane.localPosition.z);
-			else
-				lane.localPosition = new Vector3 (14.5f, lane.localPosition.y, lane.localPosition.z);
+			lane.localPosition = new Vector3 ((Random.Range (0, 3) - 1) * 14.5f, lane.localPosition.y, lane.localPosition.z);
 		}
 	}
 }

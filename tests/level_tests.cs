@@ -53,7 +53,7 @@ public class level_tests : play
 	public void boost_and_slow_motion_use_charges_while_they_last ()
 	{
 		PlayerPrefs.SetInt ("boost_motion", 1);
-		PlayerPrefs.SetInt ("slow_motion", 1);
+		PlayerPrefs.SetInt ("slow_motion", 2);
 		ride ();
 		run ("swipe up", "wait 1");
 		Assert.Equal (2, Time.timeScale);
@@ -64,11 +64,15 @@ public class level_tests : play
 		run ("wait 2");
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (0, find ("speed_up_down_panel").GetComponent<Image> ().color.a);
-		run ("swipe down", "swipe down");
+		run ("swipe down");
+		Assert.Equal (0.5f, Time.timeScale);
+		run ("swipe down");
+		Assert.Equal (1, PlayerPrefs.GetInt ("slow_motion"));
+		run ("wait 6", "swipe up");
+		Assert.Equal (1, Time.timeScale);
+		run ("swipe down");
 		Assert.Equal (0.5f, Time.timeScale);
 		Assert.Equal (0, PlayerPrefs.GetInt ("slow_motion"));
-		run ("wait 6", "swipe up", "swipe up");
-		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]

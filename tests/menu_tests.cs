@@ -85,6 +85,18 @@ public class menu_tests : play
 	}
 
 	[Fact]
+	public void back_mid_slide_hides_the_bike_and_the_picker_reopens_on_bike_one_alone ()
+	{
+		run ("click play");
+		GameObject[] bikes = Object.FindObjectsOfType<model_selection> ().Single ().bikes;
+		run ("click next_bike", "wait 1", "click next_bike", "key escape");
+		Assert.False (bikes [2].activeSelf);
+		run ("click play", "wait 1");
+		Assert.Equal (new [] { true, false, false, false, false }, bikes.Select (b => b.activeSelf));
+		Assert.DoesNotContain ("error", output.ToString ());
+	}
+
+	[Fact]
 	public void bike_bought_at_exactly_its_price ()
 	{
 		PlayerPrefs.SetInt ("Score", 8500);

@@ -117,6 +117,7 @@ public class handle_canvas_while_playing : MonoBehaviour
 		else
 		{
 			adBool = true;
+			GoogleMobileAdsDemoScript.HideBanner ();
             // Resume restores volume only when sound is enabled; a muted player stays at 0 from
             // the pause step.
             if (PlayerPrefs.GetInt("Sound", 0) == 0)

@@ -54,6 +54,12 @@ public class model_selection : MonoBehaviour
 			prev_bg.GetComponent<menu_start> ().deactivate_bikes ();
 		}
 
+		// A slide cut short by back, play or the store leaves its bikes shown and a hide pending that
+		// would read bike_num after the reset below, so both are cleared first.
+		CancelInvoke ("disable_prev_bike");
+		CancelInvoke ("disable_next_bike");
+		foreach (GameObject bike in bikes)
+			bike.SetActive (false);
 		bikes [0].SetActive (true);
 		bikes [0].GetComponent<Animation> ().Play ("move_right_to_center");
 		bikes [0].GetComponent<AudioSource> ().enabled = false;
@@ -63,6 +69,7 @@ public class model_selection : MonoBehaviour
 		bikes [0].transform.FindChild ("heavy_menu/bike_crb").GetComponent<Renderer> ().material.mainTexture = bikes_texture [0];
 		bikes [0].transform.FindChild ("heavy_menu/biker-v3").GetComponent<Renderer> ().material.mainTexture = biker_texture [0];
 		bike_num = 0;
+		change_panel_image ();
 		// Allows the first next or prev press; it is cleared while a slide runs.
 		flag_to_move_next_prev_model = true;
 		enable_disable_prev_next_bike_btns ();
@@ -208,6 +215,7 @@ public class model_selection : MonoBehaviour
 	/// </summary>
 	public void back()
 	{
+		bikes [bike_num].SetActive (false);
 		Model_selection_bg.SetActive (false);
 		Model_selection_cat.SetActive (false);
 		initializer = false;

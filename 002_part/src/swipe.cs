@@ -93,12 +93,14 @@ public class swipe : MonoBehaviour {
 								if (motion_type == 0) {
 									CancelInvoke ("move_normal");
 									move_normal ();
-								} else {
-									// Each boost or slow use costs one stored charge; with none
-									// left nothing changes.
+								} else if (in_normal_state) {
+									// Each boost or slow use costs one stored charge, taken only from
+									// normal speed; with none left nothing changes.
 									if (PlayerPrefs.GetInt ("boost_motion", 0) > 0) {
 										PlayerPrefs.SetInt ("boost_motion", PlayerPrefs.GetInt ("boost_motion", 0) - 1);
 										move_fast ();
+									} else {
+										motion_type = 0;
 									}
 								}
 							} else {
@@ -108,10 +110,12 @@ public class swipe : MonoBehaviour {
 								if (motion_type == 0) {
 									CancelInvoke ("move_normal");
 									move_normal ();
-								} else {
+								} else if (in_normal_state) {
 									if (PlayerPrefs.GetInt ("slow_motion", 0) > 0) {
 										PlayerPrefs.SetInt ("slow_motion", PlayerPrefs.GetInt ("slow_motion", 0) - 1);
 										move_slow ();
+									} else {
+										motion_type = 0;
 									}
 								}
 							}
@@ -187,6 +191,7 @@ public class swipe : MonoBehaviour {
 
 	void move_normal(){
 		in_normal_state = true;
+		motion_type = 0;
 		gameObject.GetComponent<player_speed_and_bend>().normal();
 		Time.timeScale = 1;
 		cam_new_position = new Vector3(0, 0, 2.5f);

@@ -20,7 +20,7 @@ public class random_anim_at_start : MonoBehaviour {
 		// the extra entries stay null.
 		animations=new string[total_anim];
 
-		((BoxCollider)gameObject.transform.parent.GetComponent<BoxCollider> ()).isTrigger = false;
+		gameObject.transform.parent.GetComponent<BoxCollider> ().isTrigger = false;
 		foreach(AnimationState state in GetComponent<Animation>() )
 		{
 			if(total_anim>array_index)
@@ -85,7 +85,7 @@ public class random_anim_at_start : MonoBehaviour {
 	void can_collide()
 	{
 		gameObject.transform.parent.GetComponent<colission> ().get_health_bar ();
-		((BoxCollider)gameObject.transform.parent.GetComponent<BoxCollider> ()).isTrigger = true;
+		gameObject.transform.parent.GetComponent<BoxCollider> ().isTrigger = true;
 	}
 	
 	// Update is called once per frame

@@ -10,8 +10,7 @@ public class Prevent_sleep : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// -1 is SleepTimeout.NeverSleep. It is set every frame so the screen never dims during
-		// play.
-		Screen.sleepTimeout=-1;
+		// It is set every frame so the screen never dims during play.
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 	}
 }

@@ -10,7 +10,7 @@ public class sounds : MonoBehaviour {
 	public GameObject Engine_sound_obj;
 	private AudioSource Engine_sound;
 	private hoMove hm;
-	private int val;
+	private int pitch_divisor;
 	private bool sound_down_flag;
 	public GameObject action_sound;
 	private AudioSource action_source;
@@ -21,7 +21,7 @@ public class sounds : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		val = 40;
+		pitch_divisor = 40;
 		sound_down_flag = false;
 		Engine_sound = Engine_sound_obj.GetComponent<AudioSource> ();
 		hm = player.GetComponent<hoMove>();
@@ -30,10 +30,10 @@ public class sounds : MonoBehaviour {
 		}
 		action_source = action_sound.GetComponent<AudioSource> ();
 		game_play_source = game_play_sound.GetComponent<AudioSource> ();
-		Invoke ("abc", 1.0f);
+		Invoke ("play_intro_sound", 1.0f);
 	}
 
-	void abc(){
+	void play_intro_sound(){
 		play_game_play_sound(0);
 	}
 
@@ -43,16 +43,16 @@ public class sounds : MonoBehaviour {
 	}
 
 	private void play_engine_sound(){
-		// val is the divisor that maps speed to pitch; it moves in steps of 15 to keep pitch
-		// within a band, like gear changes.
-		Engine_sound.pitch = hm.speed / val;
-		// For example, speed 100 over 40 gives 2.5, so val becomes 55 and pitch drops to about
-		// 1.82 the next frame.
+		// pitch_divisor maps speed to pitch; it moves in steps of 15 to keep pitch within a band,
+		// like gear changes.
+		Engine_sound.pitch = hm.speed / pitch_divisor;
+		// For example, speed 100 over 40 gives 2.5, so pitch_divisor becomes 55 and pitch drops to
+		// about 1.82 the next frame.
 		if (Engine_sound.pitch > 2.25f) {
 			sound_down_flag = true;
-			val += 15;
-		} else if (Engine_sound.pitch < 1.5f && sound_down_flag && val >= 55) {
-			val -= 15;
+			pitch_divisor += 15;
+		} else if (Engine_sound.pitch < 1.5f && sound_down_flag && pitch_divisor >= 55) {
+			pitch_divisor -= 15;
 		}
 	}
 	public void play_action_sound(int i){

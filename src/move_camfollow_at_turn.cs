@@ -10,7 +10,7 @@ public class move_camfollow_at_turn : MonoBehaviour {
 	
 	public int rotate_angle_r ;
 	public int rotate_angle_l;
-	private int timer;
+	private int lerp_rate;
 
 	// Use this for initialization
 	void Start () {
@@ -20,8 +20,8 @@ public class move_camfollow_at_turn : MonoBehaviour {
 		// 315 is the same as -45. LerpAngle takes the short way round, so a left bend swings 45
 		// degrees, not 315.
 		rotate_angle_l = 315;
-		// timer is a lerp rate: at 60 fps, 3 covers 5% of the remaining angle each frame.
-		timer=3;
+		// At 60 fps a lerp_rate of 3 covers 5% of the remaining angle each frame.
+		lerp_rate=3;
 	}
 	
 	// Update is called once per frame
@@ -37,19 +37,19 @@ public class move_camfollow_at_turn : MonoBehaviour {
 		{
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,
 			                                         Mathf.LerpAngle(transform.localEulerAngles.y,rotate_angle_r,
-			                                     timer * Time.deltaTime),transform.localEulerAngles.z);
+			                                     lerp_rate * Time.deltaTime),transform.localEulerAngles.z);
 		}
 		else if(way_point.transform.name=="l")
 		{
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,
 			                                         Mathf.LerpAngle(transform.localEulerAngles.y,rotate_angle_l,
-			                                     timer * Time.deltaTime),transform.localEulerAngles.z);
+			                                     lerp_rate * Time.deltaTime),transform.localEulerAngles.z);
 		}
 		else
 		{
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,
 			                                         Mathf.LerpAngle(transform.localEulerAngles.y,0,
-			                                     timer * Time.deltaTime),transform.localEulerAngles.z);
+			                                     lerp_rate * Time.deltaTime),transform.localEulerAngles.z);
 		}
 
 	}

@@ -160,10 +160,10 @@ public class handle_canvas_while_playing : MonoBehaviour
         level_fail_texture.SetActive (false);
 		// Takes the last character of the scene name as a digit: for "level_3", '3' is 51, minus
 		// 48 is 3, plus 1 unlocks "level_4". Only single-digit suffixes work.
-		int temp= Application.loadedLevelName[Application.loadedLevelName.Length-1];
-		temp -=48;
-		temp++;
-		PlayerPrefs.SetInt("level_"+temp,1);
+		int next_level= Application.loadedLevelName[Application.loadedLevelName.Length-1];
+		next_level -=48;
+		next_level++;
+		PlayerPrefs.SetInt("level_"+next_level,1);
         // Each full completion grants two boost and two slow-motion uses, and replaying adds them
         // again.
         PlayerPrefs.SetInt("boost_motion", PlayerPrefs.GetInt("boost_motion", 0) + 2);
@@ -281,11 +281,11 @@ public class handle_canvas_while_playing : MonoBehaviour
 		Time.timeScale=1;
         // Same last-digit rule as level_complete; unlocks again, then loads the next level scene
         // directly.
-        int temp = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
-        temp -= 48;
-        temp++;
-		PlayerPrefs.SetInt("level_"+temp,1);
-		Application.LoadLevel("level_"+temp);
+        int next_level = Application.loadedLevelName[Application.loadedLevelName.Length - 1];
+        next_level -= 48;
+        next_level++;
+		PlayerPrefs.SetInt("level_"+next_level,1);
+		Application.LoadLevel("level_"+next_level);
 	}
     /// <summary>
     /// Uses a stored revive chance if one is left, otherwise offers the in-app purchase prompt.
